@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using MelvaBex.DataTier;
 using Xunit;
@@ -77,6 +78,25 @@ namespace Tests
 			Assert.Equal(1, dao.Action("INSERT INTO t VALUES ('a')"));
 			Assert.Equal("a", dao.Select("SELECT name FROM t").Tables["Table"].Rows[0]["name"]);
 			dao.Close();
+		}
+
+		// testhost.dll.config sets "Trace" to true.
+		[Fact]
+		public void TraceSettingWritesTraceLines()
+		{
+			StringWriter lines = new StringWriter();
+			TextWriterTraceListener listener = new TextWriterTraceListener(lines);
+			Trace.Listeners.Add(listener);
+			try
+			{
+				OpenWithTable().Close();
+			}
+			finally
+			{
+				Trace.Listeners.Remove(listener);
+			}
+			Assert.Contains("DataAccess.Open():", lines.ToString());
+			Assert.Contains("CREATE TABLE t (id INTEGER, name TEXT)", lines.ToString());
 		}
 	}
 }
