@@ -17,22 +17,19 @@ namespace MelvaBex.DataTier
 
         protected override IDbConnection CreateConnection(string ConnectString)
         {
-            IDbConnection connection = new OleDbConnection(ConnectString);
-            return connection;
+            return new OleDbConnection(ConnectString);
         }
 
         protected override IDbCommand CreateCommand(string sql, IDbConnection conn, IDbTransaction tx)
         {
             // The casts throw InvalidCastException if the base class ever passes objects from
             // another provider; tx may be null.
-            IDbCommand cmd = new OleDbCommand(sql, (OleDbConnection)conn, (OleDbTransaction)tx);
-            return cmd;
+            return new OleDbCommand(sql, (OleDbConnection)conn, (OleDbTransaction)tx);
         }
 
         protected override IDbDataAdapter CreateAdapter(IDbCommand cmd)
         {
-            IDbDataAdapter da = new OleDbDataAdapter((OleDbCommand)cmd);
-            return da;
+            return new OleDbDataAdapter((OleDbCommand)cmd);
         }
 	}
 }

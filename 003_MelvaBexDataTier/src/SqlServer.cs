@@ -17,21 +17,18 @@ namespace MelvaBex.DataTier
 
         protected override IDbConnection CreateConnection(string ConnectString)
         {
-            IDbConnection connection = new SqlConnection(ConnectString);
-            return connection;
+            return new SqlConnection(ConnectString);
         }
 
         protected override IDbCommand CreateCommand(string sql, IDbConnection conn, IDbTransaction tx)
         {
             // Casting a null tx yields null, which SqlCommand accepts as "no transaction".
-            IDbCommand cmd = new SqlCommand(sql, (SqlConnection)conn, (SqlTransaction)tx);
-            return cmd;
+            return new SqlCommand(sql, (SqlConnection)conn, (SqlTransaction)tx);
         }
 
         protected override IDbDataAdapter CreateAdapter(IDbCommand cmd)
         {
-            IDbDataAdapter da = new SqlDataAdapter((SqlCommand)cmd);
-            return da;
+            return new SqlDataAdapter((SqlCommand)cmd);
         }
     }
 }
